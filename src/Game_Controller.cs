@@ -133,7 +133,7 @@ public class Game_Controller : MonoBehaviour {
 		//Next level
 		currentLevel++;
 		//If past the last level, load the first one agaiin
-		if (currentLevel > 2)
+		if (currentLevel > totalLevels)
 			currentLevel = 1;
 		//Start the level
 		initLevel ();
