@@ -250,7 +250,6 @@ namespace UnityEngine
 
 		public Material(Material source)
 		{
-			name = source.name;
 			mainTexture = source.mainTexture;
 			mainTextureOffset = source.mainTextureOffset;
 			mainTextureScale = source.mainTextureScale;
