@@ -59,7 +59,7 @@ public class Game_Controller : MonoBehaviour {
 			doneInit = true;
 		}
 
-		if (enableBackgroundScrolling && thePlayer && !thePlayer.IsDead())
+		if (enableBackgroundScrolling && mainCam && thePlayer && !thePlayer.IsDead())
 		{
 			// The texture offset follows the camera at a small fraction of its position, so the
 			// background scrolls slower than the level; at x = 500 the U offset is 1.0.

@@ -116,12 +116,12 @@ public class animation_controller : MonoBehaviour {
 		//If we're playing and we have an animation set
 		if (Application.isPlaying && currentAnimation != null)
 		{
-			//Adnvancem the frame
-			currentAnimation.advanceFrame();
 			//Get the U value
 			offsetU = currentAnimation.GetU();
 			//And the V value
 			offsetV = currentAnimation.GetV();
+			//Adnvancem the frame
+			currentAnimation.advanceFrame();
 		}
 		
 		//Set the material's main texture offsets
@@ -222,6 +222,7 @@ public class animation_controller : MonoBehaviour {
 		if (!found)
 		{
 			Debug.Log("animation_controller>ANIMATION NOT FOUND FOR PLAY: " + aName);
+			return;
 		}
 
 		//Disable our old updateTime so we dont have two updateTimes going at once
@@ -267,6 +268,7 @@ public class animation_controller : MonoBehaviour {
 		if (!found)
 		{
 			Debug.Log("animation_controller>ANIMATION NOT FOUND FOR PLAY: " + aName);
+			return;
 		}
 		
 		//Disable our old updateTime so we dont have two updateTimes going at once

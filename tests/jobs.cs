@@ -100,7 +100,7 @@ public class jobs {
 		Assert.False(player.IsDead());
 		Assert.Equal(flag.transform.position, player.transform.position);
 		//The checkpoint replays from its start
-		Assert.Equal(new Vector2(146 / 512f, 1 - 158 / 512f), Offset(flag.transform));
+		Assert.Equal(new Vector2(110 / 512f, 1 - 158 / 512f), Offset(flag.transform));
 		Engine.Run(1);
 		Assert.Equal(new[] { "Energy orbs: 0", "Lives: 2" }, Engine.Drawn);
 	}
@@ -237,15 +237,15 @@ public class jobs {
 		sprite.AddAnimation("walk", 0.2f, new[] { new Vector2(0, 64), new Vector2(32, 64), new Vector2(64, 64) }, false);
 		sprite.PlayAnimation("walk");
 		Engine.Run(0.1f);
-		//Pixels to UV with V flipped; the first step shows the second frame
-		Assert.Equal(new Vector2(0.125f, 0.75f), Offset(sprite));
+		//Pixels to UV with V flipped; the first step shows the first frame
+		Assert.Equal(new Vector2(0, 0.75f), Offset(sprite));
 		Assert.Equal("walk", sprite.GetAnimation());
 		sprite.PauseAnimation();
 		Engine.Run(1);
-		Assert.Equal(new Vector2(0.125f, 0.75f), Offset(sprite));
+		Assert.Equal(new Vector2(0, 0.75f), Offset(sprite));
 		sprite.unPauseAnimation();
 		Engine.Run(0.1f);
-		Assert.Equal(new Vector2(0.25f, 0.75f), Offset(sprite));
+		Assert.Equal(new Vector2(0.125f, 0.75f), Offset(sprite));
 		sprite.PauseAnimation();
 		//While not playing, the UVs follow the sprite's fields
 		Application.isPlaying = false;
@@ -263,7 +263,7 @@ public class jobs {
 		Empty();
 		animation_controller sprite = Sprite();
 		sprite.gameObject.AddComponent<animation_test>();
-		Engine.Run(0.1f);
+		Engine.Run(0.3f);
 		Assert.Equal("idle", sprite.GetAnimation());
 		Assert.Equal(33 / 256f, Offset(sprite).x);
 		Engine.Run(0.2f);
@@ -281,7 +281,7 @@ public class jobs {
 		scenes.Touch(flag);
 		Engine.Run(0.3f);
 		Assert.Equal("checkpoint", sprite.GetAnimation());
-		Assert.Equal(182 / 512f, Offset(sprite).x);
+		Assert.Equal(146 / 512f, Offset(sprite).x);
 		//It holds its last frame
 		Engine.Run(3);
 		Assert.Equal(434 / 512f, Offset(sprite).x);
