@@ -39,8 +39,7 @@ public class level_controller : MonoBehaviour {
 	/// </summary>
 	public virtual void  getLevel ( int whichLevel  ){
 		coinCount = 0;
-	int switchTemp0 = (int)(whichLevel);
-		if (switchTemp0 ==  1) {
+		if (whichLevel ==  1) {
 			backgroundGraphic = 1;
 			level = new ArrayList();
 			// Each string is one row, top row first; each character is one tile and "_" is empty
@@ -66,7 +65,7 @@ public class level_controller : MonoBehaviour {
 			level.Add("1111111111111111111111111111111111111111111111111666666666666661111116611166111166111661111111");
 			level.Add("1111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111");
 			level.Add("1111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111");
-		} else if (switchTemp0 ==  2) {
+		} else if (whichLevel ==  2) {
 			backgroundGraphic = 1;
 			level = new ArrayList();
 			level.Add("aaaa________________________________aaaa");
@@ -105,7 +104,7 @@ public class level_controller : MonoBehaviour {
 			level.Add("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
 			level.Add("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
 			level.Add("aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa");
-		} else if (switchTemp0 ==  3) {
+		} else if (whichLevel ==  3) {
 			backgroundGraphic = 1;
 			level = new ArrayList();
 			level.Add("1________________________________________________________________________________________1");
@@ -125,7 +124,7 @@ public class level_controller : MonoBehaviour {
 			level.Add("111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111");
 			level.Add("111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111");
 			level.Add("111111111111111111111111111111111111111111111111111111111111111111111111111111111111111111");
-		};
+		}
 	}
 	
 	/// <summary>
@@ -192,31 +191,31 @@ public class level_controller : MonoBehaviour {
 		// Column j and row i map to world (j*2, -i*2); for example column 5, row 3 is placed at
 		// (10, -6).
 		playerInstance.transform.position = new Vector3(( tX * tileSize ), ( ( - tY ) * tileSize ), 0);
-		((GameObject) Camera.main.gameObject).SendMessage("SetTarget",  playerInstance.transform);
+		Camera.main.gameObject.SendMessage("SetTarget",  playerInstance.transform);
 	}
 	
 	public virtual void  loadAndPlaceEnemy ( int tX, int tY  ){
 		// instantiate an enemy prefab and add it to our list of gameObjects for level management
 
-		GameObject temp; //enemy
-		temp = (GameObject) Object.Instantiate(enemyPrefab);
-		temp.transform.position = new Vector3(( tX * tileSize ), ( ( - tY ) * tileSize ), 0);
-		levelGOs.Add(temp);
+		GameObject enemy;
+		enemy = (GameObject) Object.Instantiate(enemyPrefab);
+		enemy.transform.position = new Vector3(( tX * tileSize ), ( ( - tY ) * tileSize ), 0);
+		levelGOs.Add(enemy);
 	}
 	
 	
 	
 	public virtual void  loadAndPlaceTile ( object tileName, int tX, int tY  ){
-			GameObject tempTile; // tile
+			GameObject tile;
 		
 		//create a new tile
-		tempTile = (GameObject) Object.Instantiate(Resources.Load("Prefabs/Tiles/Tile_"+tileName, typeof(GameObject)));
-		tempTile.transform.position = new Vector3(( tX * tileSize ), ( ( - tY ) * tileSize ), 0);
+		tile = (GameObject) Object.Instantiate(Resources.Load("Prefabs/Tiles/Tile_"+tileName, typeof(GameObject)));
+		tile.transform.position = new Vector3(( tX * tileSize ), ( ( - tY ) * tileSize ), 0);
 		// Tiles are marked static because they never move after placement.
-		tempTile.isStatic=true;
+		tile.isStatic=true;
 		
 		//add it our gameobject list for level management
-		levelGOs.Add(tempTile);
+		levelGOs.Add(tile);
 	}
 	
 	/// <summary>
