@@ -20,14 +20,12 @@ public class animation2d
 	private int totalOffset = 0;
 
 	//Init function
-	public animation2d(string aName, float updateTimeSecs, object doesLoop)
+	public animation2d(string aName, float updateTimeSecs, bool doesLoop)
 	{
 		animName = aName;
 		updateTime = updateTimeSecs;
 		currentFrame = 0;
-		// The loop flag is passed as object and cast, so anything that is not a boxed bool throws
-		// here.
-		loopAnim = (bool)doesLoop;
+		loopAnim = doesLoop;
 
 		//Setup arrays
 		offsetList = new System.Collections.ArrayList();

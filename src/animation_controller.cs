@@ -172,10 +172,10 @@ public class animation_controller : MonoBehaviour {
 		anim = new animation2d(aName, aSpeed, shouldLoop);
 
 		//Go through each passed offset
-		foreach(Vector2 ua in offsetList)
+		foreach(Vector2 pixelOffset in offsetList)
 		{
 			//Convert the pixel offsets to 0 to 1f
-			tempuvs = PixelToUVPos(new Vector2(ua.x, ua.y));
+			tempuvs = PixelToUVPos(pixelOffset);
 			//Add the convert offset to the current animation
 			anim.addFrame(tempuvs);
 		}
@@ -200,19 +200,19 @@ public class animation_controller : MonoBehaviour {
 		//Set found to false at first
 		found = false;
 		//Go through each animation
-		foreach(animation2d anim2 in animationList)
+		foreach(animation2d anim in animationList)
 		{
 			//Make sure the names match
-			if (anim2.animName == aName)
+			if (anim.animName == aName)
 			{
 				//It's found so set found to true
 				found = true;
 				//Set the current animation to our found animation
-				currentAnimation = anim2;
+				currentAnimation = anim;
 				//Copy the current animations updateTime to our own
-				currentTime = anim2.GetTime();
+				currentTime = anim.GetTime();
 				//Rewind the animation, so it starts at the beginning 
-				anim2.RewindAnim();
+				anim.RewindAnim();
 				//Add to or currentAnimationString to keep track
 				currentAnimationString = aName;
 			}
@@ -246,19 +246,19 @@ public class animation_controller : MonoBehaviour {
 		//Set found to false at first
 		found = false;
 		//Go through each animation
-		foreach(animation2d anim2 in animationList)
+		foreach(animation2d anim in animationList)
 		{
 			//Make sure the names match
-			if (anim2.animName == aName)
+			if (anim.animName == aName)
 			{
 				//It's found so set found to true
 				found = true;
 				//Set the current animation to our found animation
-				currentAnimation = anim2;
+				currentAnimation = anim;
 				//Copy the current animations updateTime to our own
-				currentTime = anim2.GetTime();
+				currentTime = anim.GetTime();
 				//Rewind the animation, so it starts at the beginning 
-				anim2.RewindAnim();
+				anim.RewindAnim();
 				//Add to or currentAnimationString to keep track
 				currentAnimationString = aName;
 			}
