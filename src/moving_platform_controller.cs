@@ -39,7 +39,7 @@ public class moving_platform_controller : MonoBehaviour {
 	public virtual void  FixedUpdate (){
 		// platPos runs from 0 to 1 along a cosine; at speed 0.1 one full swing takes 10 seconds,
 		// starting at targetA.
-		platPos = Mathf.Cos(( ( Time.time * platformMoveSpeed ) * ( 2 * 3.1415927f ) ) ) * 0.5F + 0.5F;
+		platPos = Mathf.Cos(( ( Time.time * platformMoveSpeed ) * ( 2 * Mathf.PI ) ) ) * 0.5F + 0.5F;
 		transform.position = ( targetA * platPos ) + ( targetB * ( 1 - platPos ) );
 		Vector3 pos = transform.position;
 		// Keeps the platform on the z = 0 plane.

@@ -53,6 +53,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = (float)Math.PI;
+
 		public static float Cos(float f)
 		{
 			return (float)Math.Cos(f);
