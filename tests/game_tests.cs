@@ -5,8 +5,8 @@ using Xunit;
 // The engine is static, so the tests run one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs, run through the scripts by the stand-in's frame loop
-public class jobs {
+// The game, run through the scripts by the stand-in's frame loop
+public class game_tests {
 
 	//A scene with nothing in it yet
 	static void Empty () {
